@@ -21,6 +21,7 @@ public class pinChangerController_t : MonoBehaviour {
 	public GameObject enterButton;
 	// Use this for initialization
 	void Start () {
+		StaticVariables.ResetAll ();
 		Camera.main.aspect = 2f/3f;
 
 		obj = this;
