@@ -91,7 +91,7 @@ public static class Host
     {
         var target = GameObject.Find(name);
         if (target == null) { output.WriteLine("no object " + name + " is shown"); Engine.Frame(); return; }
-        if (target.GetComponent<Collider>() is not { enabled: true } && target.GetComponent<Collider2D>() is not { enabled: true })
+        if (!Pressable(target))
         {
             output.WriteLine(name + " has no collider on");
             Engine.Frame();
@@ -99,8 +99,16 @@ public static class Host
         }
         var (start, points) = path(target.transform.position);
         Engine.Frame(() => { Engine.pointer = start; target.SendMessage("OnMouseDown"); });
-        foreach (var point in points) Engine.Frame(() => { Engine.pointer = point; target.SendMessage("OnMouseDrag"); });
-        Engine.Frame(() => target.SendMessage("OnMouseUp"));
+        foreach (var point in points) Engine.Frame(() => { Engine.pointer = point; Mouse(target, "OnMouseDrag"); });
+        Engine.Frame(() => Mouse(target, "OnMouseUp"));
+    }
+
+    static bool Pressable(GameObject target) => target.GetComponent<Collider>() is { enabled: true } || target.GetComponent<Collider2D>() is { enabled: true };
+
+    /// <summary>Mouse messages reach the object only while it has a collider on.</summary>
+    static void Mouse(GameObject target, string message)
+    {
+        if (Pressable(target)) target.SendMessage(message);
     }
 
     /// <summary>Steps of at most 0.1 from one point to the other.</summary>
