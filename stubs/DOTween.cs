@@ -98,8 +98,15 @@ namespace DG.Tweening
             new Tween(image, duration, () => { var from = image.color; return part => image.color = Mix(from, to, part); });
 
         /// <summary>Pauses the tweens of this target; gives how many.</summary>
-        public static int DOPause(this Component target) => Tween.running.Count(t => t.target == target && (t.paused = true));
+        public static int DOPause(this Component target) => SetPaused(target, true);
 
-        public static int DOPlay(this Component target) => Tween.running.Count(t => t.target == target && !(t.paused = false));
+        public static int DOPlay(this Component target) => SetPaused(target, false);
+
+        static int SetPaused(Component target, bool paused)
+        {
+            var tweens = Tween.running.Where(t => t.target == target).ToList();
+            tweens.ForEach(t => t.paused = paused);
+            return tweens.Count;
+        }
     }
 }

@@ -558,8 +558,8 @@ namespace UnityEngine
         {
             string name = pendingScene;
             pendingScene = null;
-            foreach (var o in objects) { o.destroyed = true; o.components.ForEach(c => c.destroyed = true); }
-            objects.Clear(); invokes.Clear(); coroutines.Clear(); touching.Clear();
+            foreach (var root in objects.Where(o => o.transform.parent == null).ToList()) Remove(root);
+            invokes.Clear(); coroutines.Clear(); touching.Clear();
             scene = name;
             Print("scene: " + name);
             toWake = new List<Component>();
