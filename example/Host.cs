@@ -74,6 +74,7 @@ public static class Host
         var button = buttons.FirstOrDefault(o => o.activeInHierarchy) ?? buttons.FirstOrDefault();
         if (button == null) output.WriteLine("no button " + name);
         else if (!button.activeInHierarchy) output.WriteLine(name + " is not shown");
+        else if (Scenes.panelInFront.TryGetValue(button, out var panel) && panel.activeInHierarchy) output.WriteLine(name + " is covered by " + panel.name);
         else if (!button.GetComponent<Button>().interactable) output.WriteLine(name + " is not interactable");
         else { Engine.Frame(() => button.GetComponent<Button>().onClick()); return; }
         Engine.Frame();

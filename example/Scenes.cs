@@ -3,14 +3,19 @@
 // imply, buttons wired to the script methods, an AudioScript with blank clips, and a camera.
 // Art is blank: sprites have no image.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
 static class Scenes
 {
+    /// <summary>Buttons with the panel that lies in front of them: while the panel is shown, it takes their clicks.</summary>
+    public static readonly Dictionary<GameObject, GameObject> panelInFront = new Dictionary<GameObject, GameObject>();
+
     public static void Build(string scene)
     {
+        panelInFront.Clear();
         Obj("Main Camera").AddComponent<Camera>();
         var audio = Obj("AudioScript").AddComponent<AudioScript>();
         foreach (var field in typeof(AudioScript).GetFields().Where(f => f.FieldType == typeof(AudioClip)))
@@ -323,9 +328,10 @@ static class Scenes
         c.charButtons = "ABC".Select(letter => { var b = Button(letter.ToString(), null); b.onClick = () => c.Press(b); return b.gameObject; }).ToArray();
         c.intButtons = "123".Select(number => { var b = Button(number.ToString(), null); b.onClick = () => c.PressInt(b); return b.gameObject; }).ToArray();
         Button("Coin", c.Coin);
-        Button("Ok", c.Ok);
+        var ok = Button("Ok", c.Ok);
         Sprite("coin", 0, 0, Obj("prefabs", active: false));
-        Obj("hider");
+        var hider = Obj("hider");
+        foreach (var button in c.charButtons.Concat(c.intButtons).Append(ok.gameObject)) panelInFront[button] = hider;
         Text("moneyTxt", "0");
         Obj("screenFader", active: false);
         Sprite("glow", 7.53f, 0.4893466f);

@@ -23,15 +23,17 @@ public class VendingTests : Game
     }
 
     [Fact]
-    public void WithoutCreditNothingIsPickedAndAnUnknownCodeDropsNothingAndKeepsTheCoin()
+    public void WithoutCreditOrDuringADropNothingIsPickedAndAnUnknownCodeDropsNothingAndKeepsTheCoin()
     {
-        string output = Play("load Chocolate;click A;click 1;click Ok;wait 2.2;show;click Coin;wait 2.6;click B;click Ok;wait 2.2;show;click A;click 2;click Ok;wait 2.2;show");
+        string output = Play("load Chocolate;click A;click 1;click Ok;wait 2.2;show;click Coin;wait 2.6;click B;click Ok;wait 2.2;show;click A;click 2;click Ok;click B;click 3;click Ok;wait 2.2;show");
         var shows = Shows(output);
+        Assert.Contains("A is covered by hider", output);
         Assert.False(Shown(shows[0], "A1(Clone)"));
         Assert.DoesNotContain("not interactable", shows[0]);
         Assert.Equal("1", TextOf(shows[1], "moneyTxt"));
         Assert.False(Shown(shows[1], "B(Clone)"));
         Assert.True(Shown(shows[2], "A2(Clone)"));
+        Assert.False(Shown(shows[2], "B3(Clone)"));
         Assert.Equal("0", TextOf(shows[2], "moneyTxt"));
     }
 }
