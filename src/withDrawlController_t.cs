@@ -347,6 +347,10 @@ public class withDrawlController_t : MonoBehaviour
         }
         else
         {
+            textLid.SetActive(false);
+            closeLid.SetActive(true);
+            text1.SetActive(false);
+            text2.SetActive(false);
             AudioScript.instance.playMusic(9);
             slip.SetActive(true);
             nextbutton.SetActive(true);
