@@ -22,6 +22,7 @@ public class ShowImage : MonoBehaviour
         {
             imageToDisplay.GetComponent<Image>().sprite = Sprite.Create(GameManager.Instance.texture, new Rect(0, 0, GameManager.Instance.texture.width, GameManager.Instance.texture.height), new Vector2(0, 0));
             blackTexture.DOColor(new Color(0f, 0f, 0f, .5f), 1);
+            blackTexture.GetComponent<Image>().raycastTarget = true;
             imageToDisplay.transform.DOLocalMoveX(0, 0.7f).SetDelay(0.2f).SetEase(Ease.OutBack).OnComplete(() =>
             {
                 Analytics.LogEvent("The People Who see Ad", "Dialog Appearance", 1f);
