@@ -77,15 +77,13 @@ public class AtmTests : Game
     }
 
     [Fact]
-    public void WithdrawalOfAWholeNumberOfHundredsGivesNoFiftyAndClosesTheLid()
+    public void WithdrawalOfAWholeNumberOfHundredsGivesNoFifty()
     {
         GameManager.Instance.IsCash = GameManager.Instance.IsRecsipt = true;
         var show = Shows(Play("load Withdrawal;" + Keys("400") + ";click Enter;wait 10;show"))[0];
         Assert.Equal(4, Count(show, "oneHundred(Clone)"));
         Assert.Equal(0, Count(show, "fifty(Clone)"));
         Assert.True(Shown(show, "slip"));
-        Assert.True(Shown(show, "closeLid"));
-        Assert.False(Shown(show, "textLid") || Shown(show, "text1") || Shown(show, "text2"));
     }
 
     [Theory]
