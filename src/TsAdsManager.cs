@@ -52,8 +52,7 @@ public class TsAdsManager : MonoBehaviour
     }
     public void InitializeUnityAds()
     {
-        string gameId = null;
-        gameId = AndroidUnityIDLoc;
+        string gameId = AndroidUnityIDLoc;
         if (UnityEngine.Advertisements.Advertisement.isSupported)
         {
             UnityEngine.Advertisements.Advertisement.Initialize(gameId);
@@ -61,22 +60,18 @@ public class TsAdsManager : MonoBehaviour
     }
     public void InitializevungleAds()
     {
-        string gameId = null;
-        gameId = AndroidvungleIDLoc;
+        string gameId = AndroidvungleIDLoc;
         Debug.Log("gameidf" + gameId);
         Vungle.init(gameId);
     }
     public static void showvungleAds()
     {
-        string gameId = null;
-        gameId = Androidvungleplacement;
+        string gameId = Androidvungleplacement;
         Debug.Log("gameidP" + gameId);
         Vungle.playAd(gameId);
     }
     public static void ShowUnityAd()
     {
-        string gameId = null;
-        gameId = AndroidUnityIDLoc;
         // Shows the video ad only if it is ready; otherwise nothing happens.
         if (UnityEngine.Advertisements.Advertisement.IsReady("video"))
         {

@@ -82,8 +82,7 @@ public class fastCashController_t : MonoBehaviour {
 		stopPressing = true;
 		textLid.SetActive (true);
 		textLid1.SetActive (false);
-		string temp = pinTxt.text;
-		value = int.Parse (temp);
+		value = int.Parse (pinTxt.text);
 		// Splits the amount into hundreds and the rest, e.g. 150 gives prefix 1 and postfix 50.
 		prefix = value / 100;
 		postfix = value - (prefix * 100);
@@ -102,7 +101,7 @@ public class fastCashController_t : MonoBehaviour {
 		padButton.SetActive (false);
 		yield return new WaitForSeconds (0.5f);
 		if (value == 100) {
-			GameObject tempObj = (GameObject)Instantiate (oneHundred, new Vector3 (0f, -4.167f, 0f), Quaternion.identity);
+			GameObject tempObj = Instantiate (oneHundred, new Vector3 (0f, -4.167f, 0f), Quaternion.identity);
 			// Each new note is drawn above the one before through the shared noteSort counter.
 			tempObj.GetComponent<SpriteRenderer> ().sortingOrder = StaticVariables.noteSort;
 			StaticVariables.noteSort++;
@@ -110,21 +109,21 @@ public class fastCashController_t : MonoBehaviour {
 			});
 			yield return new WaitForSeconds (2f);
 		} else if (value == 50) {
-			GameObject tempObj = (GameObject)Instantiate (fifty, new Vector3 (0f, -4.167f, 0f), Quaternion.identity);
+			GameObject tempObj = Instantiate (fifty, new Vector3 (0f, -4.167f, 0f), Quaternion.identity);
 			tempObj.GetComponent<SpriteRenderer> ().sortingOrder = StaticVariables.noteSort;
 			StaticVariables.noteSort++;
 			tempObj.transform.DOMove (new Vector3 (0f, -4.614f, 0f), 2f).OnComplete (()=>{ 
 			});
 			yield return new WaitForSeconds (2f);
 		} else if (value == 20) {
-			GameObject tempObj = (GameObject)Instantiate (twenty, new Vector3 (0f, -4.167f, 0f), Quaternion.identity);
+			GameObject tempObj = Instantiate (twenty, new Vector3 (0f, -4.167f, 0f), Quaternion.identity);
 			tempObj.GetComponent<SpriteRenderer> ().sortingOrder = StaticVariables.noteSort;
 			StaticVariables.noteSort++;
 			tempObj.transform.DOMove (new Vector3 (0f, -4.614f, 0f), 2f).OnComplete (()=>{ 
 			});
 			yield return new WaitForSeconds (2f);
 		} else if (value == 10) {
-			GameObject tempObj = (GameObject)Instantiate (ten, new Vector3 (0f, -4.167f, 0f), Quaternion.identity);
+			GameObject tempObj = Instantiate (ten, new Vector3 (0f, -4.167f, 0f), Quaternion.identity);
 			tempObj.GetComponent<SpriteRenderer> ().sortingOrder = StaticVariables.noteSort;
 			StaticVariables.noteSort++;
 			tempObj.transform.DOMove (new Vector3 (0f, -4.614f, 0f), 2f).OnComplete (()=>{ 

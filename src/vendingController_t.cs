@@ -108,7 +108,7 @@ public class vendingController_t : MonoBehaviour {
 				// more coins arrive.
 				padStoper = true;
 				hider.SetActive(true);
-				tempObj = Instantiate(items[i],items[i].transform.position,items[i].transform.rotation) as GameObject;
+				tempObj = Instantiate(items[i],items[i].transform.position,items[i].transform.rotation);
 				tempObj.GetComponent<SpriteRenderer>().sortingOrder = 2;
 				tempObj.transform.DOMoveY(-2.3f,1f).OnComplete(delegate()
 				{
@@ -151,7 +151,7 @@ public class vendingController_t : MonoBehaviour {
 		if(generateCoin)
 		{
 			generateCoin = false;
-			GameObject coin_temp = Instantiate(coin,new Vector3(-2.46f , 3.67f ,0f),coin.transform.rotation) as GameObject;
+			GameObject coin_temp = Instantiate(coin,new Vector3(-2.46f , 3.67f ,0f),coin.transform.rotation);
 			coin_temp.transform.DOMove(new Vector3(2.32f,-1.81f,0f),1f).OnComplete(delegate()
 			{
 				coin_temp.transform.DOMove(new Vector3(2.32f,-.81f,0f),0.5f).OnComplete(delegate()
