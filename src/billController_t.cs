@@ -118,7 +118,7 @@ public class billController_t : MonoBehaviour {
 		invalidAccountNumber.SetActive (false);
 		if (StaticVariables.passwordNumber == 0) {
 			string temp = pinTxt.text;
-			string abc = string.Empty;
+			string newVal = string.Empty;
 			numberOfClicks--;
 			// Keeps the counter at zero or above when clear is pressed on an empty field.
 			if (numberOfClicks < 0) {
@@ -130,15 +130,15 @@ public class billController_t : MonoBehaviour {
 			pinSterics.text = string.Empty;
 			// Copies all but the last character, e.g. "124" becomes "12".
 			for (int i = 0; i < temp.Length - 1; i++) {
-				abc += temp [i];
+				newVal += temp [i];
 				pinSterics.text += temp [i];
 			}
-			pinTxt.text = abc;
+			pinTxt.text = newVal;
 			// After a deletion the field is short of full length, so Enter is turned off again.
 			enterButton.GetComponent<Button>().interactable = false;
 		} else {
 			string temp = pinTxt2.text;
-			string abc = string.Empty;
+			string newVal = string.Empty;
 			numberOfClicks--;
 			if (numberOfClicks < 0) {
 				numberOfClicks = 0;
@@ -148,10 +148,10 @@ public class billController_t : MonoBehaviour {
 			}
 			pinSterics2.text = string.Empty;
 			for (int i = 0; i < temp.Length - 1; i++) {
-				abc += temp [i];
+				newVal += temp [i];
 				pinSterics2.text += temp [i];
 			}
-			pinTxt2.text = abc;
+			pinTxt2.text = newVal;
 			enterButton.GetComponent<Button>().interactable = false;
 		}
 	}

@@ -58,11 +58,11 @@ public class fastCashController_t : MonoBehaviour {
 		AudioScript.instance.playMusic (-111);
 		if (!stopPressing) {
 			string temp = pinTxt.text;
-			string abc = string.Empty;
+			string newVal = string.Empty;
 			for (int i = 0; i < temp.Length - 1; i++) {
-				abc += temp [i];
+				newVal += temp [i];
 			}
-			pinTxt.text = abc;
+			pinTxt.text = newVal;
 		}
 	}
 
