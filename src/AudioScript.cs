@@ -115,81 +115,81 @@ public class AudioScript : MonoBehaviour
     /// <summary>
     /// Music will be played using this function
     /// </summary>
-    public void playMusic(int animation)
+    public void playMusic(int sound)
     {
-        if (animation == -111)
+        if (sound == -111)
         {
             digitalButtonSource.Play();
         }
        
-          //animation=11:bigCelebration
-        //animation=10:oil
-        //animation=9:slip
-        //animation=8:celebration
-        //animation=7:carHit
-        //animation=6:taficNoice
-        //animation=5:cow
-        //animation=4:transectionProcessing
-        //animation=3:atmInsert
-        //animation=2:brush
-        //animation=-1:bgMusic
-        if (animation == 0)//animation=0:buttonClick
+          //sound=11:bigCelebration
+        //sound=10:oil
+        //sound=9:slip
+        //sound=8:celebration
+        //sound=7:carHit
+        //sound=6:taficNoice
+        //sound=5:cow
+        //sound=4:transectionProcessing
+        //sound=3:atmInsert
+        //sound=2:brush
+        //sound=-1:bgMusic
+        if (sound == 0)//sound=0:buttonClick
         {
             buttonClickSource.Play();
         }
-        else if(animation== -1)
+        else if(sound== -1)
         {
             bgMusicAudioSource.Play();
         }
-        else if (animation == 2)
+        else if (sound == 2)
         {
             brushSource.Play();
         }
-        else if (animation == -2)
+        else if (sound == -2)
         {
             brushSource.Stop();
         }
-        else if (animation == 3)
+        else if (sound == 3)
         {
             atmInsertSource.Play();
         }
-        else if (animation == -3)
+        else if (sound == -3)
         {
             atmInsertSource.Stop();
         }
-        else if (animation == 4)
+        else if (sound == 4)
         {
             transectionProcessingSource.Play();
         }
-        else if (animation == -4)
+        else if (sound == -4)
         {
             transectionProcessingSource.Stop();
         }
-        else if (animation == 5)
+        else if (sound == 5)
         {
             cowSource.Play();
         }
-        else if (animation == -5)
+        else if (sound == -5)
         {
             cowSource.Stop();
         }
-        else if (animation == 6)
+        else if (sound == 6)
         {
             traficNoiceSource.Play();
         }
-        else if (animation == -6)
+        else if (sound == -6)
         {
             traficNoiceSource.Stop();
         } 
-        else if (animation == 7)
+        else if (sound == 7)
         {
             carHitSource.Play();
         }
-        else if (animation == -7)
+        else if (sound == -7)
         {
             carHitSource.Stop();
         }
-        else if (animation == 8)
+        else if (sound == 8)
         {
             print("sound");
             // IsplaySound blocks another celebration for 2 seconds, so rapid repeats of code 8
@@ -226,7 +226,7 @@ public class AudioScript : MonoBehaviour
             
 
         }
-        else if (animation == -8)
+        else if (sound == -8)
         {
 
             int ctr = UnityEngine.Random.Range(0, 5);
@@ -251,147 +251,147 @@ public class AudioScript : MonoBehaviour
                 celebration5Source.Play();
             }
         }
-        else if (animation == 9)
+        else if (sound == 9)
         {
             slipSource.Play();
         }
-        else if (animation == -9)
+        else if (sound == -9)
         {
             slipSource.Stop();
         }
-        else if (animation == 10)
+        else if (sound == 10)
         {
             oilSource.Play();
         }
-        else if (animation == -10)
+        else if (sound == -10)
         {
             oilSource.Stop();
         }
-        else if (animation == 11)
+        else if (sound == 11)
         {
             bigCelebrationSource.Play();
         }
-        else if (animation == -11)
+        else if (sound == -11)
         {
             bigCelebrationSource.Stop();
         }
-        else if (animation == 12)
+        else if (sound == 12)
         {
             microWaveSource.Play();
         }
-        else if (animation == -12)
+        else if (sound == -12)
         {
             microWaveSource.Stop();
         }
-        else if (animation == 13)
+        else if (sound == 13)
         {
             trashSource.Play();
         }
-        else if (animation == -13)
+        else if (sound == -13)
         {
             trashSource.Stop();
         }
-        else if (animation == 14)
+        else if (sound == 14)
         {
             waterSource.Play();
         }
-        else if (animation == -14)
+        else if (sound == -14)
         {
             waterSource.Stop();
         }
-        else if (animation == 15)
+        else if (sound == 15)
         {
             waterShowerSource.Play();
         }
-        else if (animation == -15)
+        else if (sound == -15)
         {
             waterShowerSource.Stop();
         }
-        else if (animation == 16)
+        else if (sound == 16)
         {
             cowEatingSource.Play();
         }
-        else if (animation == -16)
+        else if (sound == -16)
         {
             cowEatingSource.Stop();
         }
-        else if (animation == 17)
+        else if (sound == 17)
         {
             milkingSource.Play();
         }
-        else if (animation == -17)
+        else if (sound == -17)
         {
             milkingSource.Stop();
         }
-        else if (animation == 18)
+        else if (sound == 18)
         {
             coinSource.Play();
         }
-        else if (animation == -18)
+        else if (sound == -18)
         {
             coinSource.Stop();
         }
-        else if (animation == 19)
+        else if (sound == 19)
         {
             penSource.Play();
         }
-        else if (animation == -19)
+        else if (sound == -19)
         {
             penSource.Stop();
         }
-        else if (animation == 20)
+        else if (sound == 20)
         {
             kidsSittingSource.Play();
         }
-        else if (animation == -20)
+        else if (sound == -20)
         {
             kidsSittingSource.Stop();
         }
-        else if (animation == 21)
+        else if (sound == 21)
         {
             busSource.Play();
         }
-        else if (animation == -21)
+        else if (sound == -21)
         {
             busSource.Stop();
         }
-        else if (animation == 22)
+        else if (sound == 22)
         {
             busBreakSource.Play();
         }
-        else if (animation == -22)
+        else if (sound == -22)
         {
             busBreakSource.Stop();
         }
-        else if (animation == 23)
+        else if (sound == 23)
         {
             busHitSource.Play();
         }
-        else if (animation == -23)
+        else if (sound == -23)
         {
             busHitSource.Stop();
         }
-        else if (animation == 24)
+        else if (sound == 24)
         {
             birdSource.Play();
         }
-        else if (animation == -24)
+        else if (sound == -24)
         {
             birdSource.Stop();
         }
-        else if (animation == 25)
+        else if (sound == 25)
         {
             musicSource.Play();
         }
-        else if (animation == -25)
+        else if (sound == -25)
         {
             musicSource.Stop();
         }
-        else if (animation == 26)
+        else if (sound == 26)
         {
             traficNoiceSource.Play();
         }
-        else if (animation == -26)
+        else if (sound == -26)
         {
             traficNoiceSource.Stop();
         }
