@@ -58,13 +58,13 @@ public class withDrawlController_t : MonoBehaviour
         AudioScript.instance.playMusic(-111);
         if (!stopPressing)
         {
-            string var = pinTxt.text;
+            string val = pinTxt.text;
             string newstr = string.Empty;
             // Copies every character except the last, so this acts as backspace; on empty text the
             // loop never runs.
-            for (int i = 0; i < var.Length - 1; i++)
+            for (int i = 0; i < val.Length - 1; i++)
             {
-                newstr = newstr + var[i];
+                newstr = newstr + val[i];
             }
             pinTxt.text = newstr;
         }
